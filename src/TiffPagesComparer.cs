@@ -21,9 +21,7 @@ namespace AlleLio.Invoice
 
 			int intX = Convert.ToInt32(xStr);
 			int intY = Convert.ToInt32(yStr);
-			// Subtraction can overflow for values far apart, e.g. int.MinValue and 1, giving the
-			// wrong sign.
-			return intX - intY;
+			return intX.CompareTo(intY);
 		}
 		#endregion
 	}
