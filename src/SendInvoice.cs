@@ -419,8 +419,11 @@ namespace AlleLio.Invoice
 			try
 			{
 				// Email
-				Email l_Email = AlleLio.Invoice.Email.Create(l_XmlEmail);
-				retValue.Email = l_Email;
+				if (emailFileName != null && emailFileName != string.Empty)
+				{
+					Email l_Email = AlleLio.Invoice.Email.Create(l_XmlEmail);
+					retValue.Email = l_Email;
+				}
 
 				// InvoiceXml
 				if (l_InvoiceXml != string.Empty)

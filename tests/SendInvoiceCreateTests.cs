@@ -32,6 +32,17 @@ namespace AlleLio.Invoice.Tests
 			Assert.Equal(new byte[] { 3 }, l_Send.SignatureCertificate);
 			Assert.Equal("PDF", l_Send.ResponseContent);
 		}
+
+		[Theory]
+		[InlineData(null)]
+		[InlineData("")]
+		public void EmailFileIsOptional(string emailFileName)
+		{
+			SendInvoice l_Send = SendInvoice.Create(emailFileName, null, null, null, null, "PDF");
+
+			Assert.Null(l_Send.Email);
+			Assert.Equal("PDF", l_Send.ResponseContent);
+		}
 		#endregion
 
 		#region Errors
