@@ -4,7 +4,7 @@ namespace AlleLio.Invoice.Tests
 {
 	public class EmailTests
 	{
-		#region Job 7: %%INVOICE_ID%% in subject and body
+		#region %%INVOICE_ID%% in subject and body
 		[Fact]
 		public void ReplaceInSubjectAndBodyReplacesTheInvoiceId()
 		{

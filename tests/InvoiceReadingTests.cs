@@ -8,7 +8,7 @@ namespace AlleLio.Invoice.Tests
 {
 	public class InvoiceReadingTests
 	{
-		#region Job 8: the invoice from each source
+		#region The invoice from each source
 		[Fact]
 		public void InvoiceXmlComesFirst()
 		{

@@ -8,7 +8,7 @@ namespace AlleLio.Invoice.Tests
 {
 	public class InvoiceRegExTests
 	{
-		#region Job 9: the pattern type of SendInvoice
+		#region The pattern type of SendInvoice
 		[Fact]
 		public void InvoiceRegExListsItsVariablesAndReachesDoSetValue()
 		{

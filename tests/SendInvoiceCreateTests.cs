@@ -9,7 +9,7 @@ namespace AlleLio.Invoice.Tests
 	{
 		private const string EmailXml = "<?xml version=\"1.0\" encoding=\"utf-8\"?><Email xmlns=\"http://schemas.allelio.com/Invoice\"><Header><To>kunde@example.com</To></Header><Body>Grüße</Body></Email>";
 
-		#region Job 1: Create loads every file given
+		#region Create loads every file given
 		[Fact]
 		public void CreateLoadsEveryFileGiven()
 		{

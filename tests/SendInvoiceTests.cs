@@ -5,7 +5,7 @@ namespace AlleLio.Invoice.Tests
 {
 	public class SendInvoiceTests
 	{
-		#region Job 3: configuration values
+		#region Configuration values
 		[Fact]
 		public void ConfigurationValuesAreSetOverwrittenAndRead()
 		{
@@ -25,7 +25,7 @@ namespace AlleLio.Invoice.Tests
 		}
 		#endregion
 
-		#region Job 4: remarks
+		#region Remarks
 		[Fact]
 		public void RemarksAreSetOverwrittenAndAppended()
 		{
@@ -42,7 +42,7 @@ namespace AlleLio.Invoice.Tests
 		}
 		#endregion
 
-		#region Job 5: attachments and the PDF
+		#region Attachments and the PDF
 		[Fact]
 		public void AttachmentsAndPdfFollowTheirPriorities()
 		{
@@ -70,7 +70,7 @@ namespace AlleLio.Invoice.Tests
 		}
 		#endregion
 
-		#region Job 6: TIFF pages
+		#region TIFF pages
 		[Fact]
 		public void TiffPagesComeOutInNumericOrder()
 		{

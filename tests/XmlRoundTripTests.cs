@@ -5,7 +5,7 @@ namespace AlleLio.Invoice.Tests
 {
 	public class XmlRoundTripTests
 	{
-		#region Job 2: every document is written and read back
+		#region Every document is written and read back
 		[Fact]
 		public void SendInvoiceKeepsEveryField()
 		{
