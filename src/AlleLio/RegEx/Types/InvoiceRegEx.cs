@@ -13,7 +13,7 @@ namespace AlleLio.RegEx.Types
         /// <summary>
         /// Static, so every instance shares one variable set, built once by DoInit.
         /// </summary>
-        private static SortedDictionary<string, RegExVariable> i_Variables;
+        private static SortedDictionary<string, RegExVariable> s_Variables;
 
         /// <summary>
         /// Each name here becomes a variable in DoInit; renaming one changes the variable name that
@@ -75,19 +75,19 @@ namespace AlleLio.RegEx.Types
         /// </summary>
         protected override void DoInit()
         {
-            if (i_Variables != null)
+            if (s_Variables != null)
                 return;
 
-            i_Variables = new SortedDictionary<string, RegExVariable>();
+            s_Variables = new SortedDictionary<string, RegExVariable>();
             foreach (string name in System.Enum.GetNames(typeof(Fields)))
-                prvtAddNewVar(i_Variables, name.ToString());
+                prvtAddNewVar(s_Variables, name);
         }
 
         protected override IDictionary<string, RegExVariable> VariablesDict
         {
             get
             {
-                return i_Variables;
+                return s_Variables;
             }
         }
     }
