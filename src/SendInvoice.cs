@@ -421,8 +421,7 @@ namespace AlleLio.Invoice
 				// Email
 				if (emailFileName != null && emailFileName != string.Empty)
 				{
-					Email l_Email = AlleLio.Invoice.Email.Create(l_XmlEmail);
-					retValue.Email = l_Email;
+					retValue.Email = AlleLio.Invoice.Email.Create(l_XmlEmail);
 				}
 
 				// InvoiceXml
